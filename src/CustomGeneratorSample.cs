@@ -1,6 +1,7 @@
 namespace CustomGeneratorSample
 {
 	using System;
+	using System.Collections;
 	using System.Collections.Specialized;
 	using System.Data;
 	using System.IO;
@@ -138,7 +139,7 @@ namespace CustomGeneratorSample
             // Access the parameters collection from the Context.
             // If the atom has a parameters block, it will have been processed already,
             // so the Context will now have that parameter data available.
-            foreach (System.Collections.DictionaryEntry de in Context.Parameters.ExecutionCollection)
+            foreach (DictionaryEntry de in Context.Parameters.ExecutionCollection)
             {
                 writer.WriteLine(de.Key.ToString() +
                                     ((de.Value == null) ? "" : de.Value.ToString()));
